@@ -1,0 +1,115 @@
+using AngleSharp;
+using AngleSharp.Html.Parser;
+using Obsalin.Shared;
+using Serenity;
+using Sunny.UI;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using HtmlElement = WebView2.DevTools.Dom.HtmlElement;
+
+namespace Obsalin
+{
+    public partial class FrmBuysellzambiaCom : FrmWithCallBack
+    {
+        private async Task<List<HtmlElement>> Enter()
+        {
+            int i = 0;
+            List<HtmlElement> li = [];
+
+            try
+            {
+                i = 1;
+                Session.LastProcess = "";
+                LstStr.Clear();
+
+                i = 2;
+                var el = await WebView2Helper.WaitElementSafe(Driver, $"#hometab ul.ulCompany li", true, 30000);
+
+                if (el is not null)
+                {
+                    i = 2;
+                    var arr = await WebView2Helper.WaitElementsSafe(Driver,
+                        $"#hometab li[data-sname]", true, Browser.Cfg.DefaultTimeout);
+
+                    foreach (var h in arr)
+                    {
+                        var s = await h.GetOuterHtmlAsync();
+
+                        if (!string.IsNullOrEmpty(s))
+                        {
+                            LstStr.Add(s);
+                            li.Add(h);
+                        }
+                    }
+                }
+
+                i = 3;
+
+                if (li.Count == 0)
+                {
+                    AddLog(TranslationStrings.Current.NoResultStop, "↟↨↨↵↨", true);
+                    return li;
+                }
+                else
+                {
+                    i = 4;
+                    var n = 0;
+
+                    foreach (var h in li)
+                    {
+                        i = 5;
+
+                        if (Session.Targets.Count < Session.TargetLimit)
+                        {
+                            i = 6;
+                            var iD = "";
+                            var s = LstStr[n];
+                            var doc = Parser.ParseDocument(s);
+                            n++;
+
+                            i = 7;
+                            var ls = doc.GetElementsByTagName("᷍");
+
+                            if (ls.Length > 0)
+                            {
+                                i = 8;
+                                var aStr = ls[0].GetAttribute("孓孉孞孝");
+
+                                i = 9;
+                                var a = await h.QuerySelectorAsync("A");
+
+                                if (a is not null)
+                                    iD = await WebView2Helper.GetText(a, "");
+
+                                i = 10;
+
+                                if (!string.IsNullOrEmpty(iD))
+                                {
+                                    var extId = StringHelper.GetBetween(aStr, "", "戌");
+
+                                    if (Session.Targets.Count(g => g.ID == extId) == 0)
+                                        Session.Targets.Add(new LeadTarget(extId, iD, aStr, ToolCode, Session.SearchKeyword));
+                                }
+                            }
+                        }
+                        else
+                            break;
+                    }
+                }
+
+                Session.LastUpdate = DateTime.Now;
+            }
+            catch (Exception err)
+            {
+                AddLog(string.Format("", i, err.Message), "ဘုုဲု", true);
+            }
+
+            return li;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Obsalin
+{
+    public partial class FrmBuysellzambiaCom : FrmWithCallBack
+    {
+    }
+}
