@@ -1,4 +1,3 @@
-using Obsalin.Entity;
 using System;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using AngleSharp.Dom;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
 using Newtonsoft.Json;
-using Serenity;
 using Sunny.UI;
 using System;
 using System.ComponentModel;

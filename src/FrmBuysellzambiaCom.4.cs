@@ -33,7 +33,7 @@ namespace Obsalin
                     {
                         Owner.BtnProses.Enabled = true;
                         Owner.BtnActions.Enabled = true;
-                        Owner.AddLog(BaseConfig<TranslationStrings>.Current.ReadyToStart, Module1.SERT("", 99034169), ChangeLabel: true);
+                        Owner.AddLog(BaseConfig<TranslationStrings>.Current.ReadyToStart, Module1.SERT("", 99034169), true);
                         if (Owner.IsLastSessionNotCompleted)
                         {
                             Owner.IsLastSessionNotCompleted = false;

@@ -1,7 +1,8 @@
 using AngleSharp;
 using AngleSharp.Html.Parser;
 using Obsalin.Shared;
-using Serenity;
+using Mapster;
+using Newtonsoft.Json;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;
@@ -92,7 +93,7 @@ namespace Obsalin
                                 {
                                     var extId = StringHelper.GetBetween(aStr, "", "戌");
 
-                                    if (Session.Targets.Count(g => g.ID == extId) == 0)
+                                    if (Session.Targets.Count(g => g.ExtId == extId) == 0)
                                         Session.Targets.Add(new LeadTarget(extId, iD, aStr, ToolCode, Session.SearchKeyword));
                                 }
                             }
@@ -110,6 +111,61 @@ namespace Obsalin
             }
 
             return li;
+        }
+
+        private async Task GetDetail()
+        {
+            int i = 0;
+            var random = new Random();
+
+            Invoke(new Action(new ScrapeProgress { Owner = this, Total = Session.Targets.Count }.UpdateProgress));
+
+            using var client = new HttpClient();
+
+            foreach (var t in Session.Targets.Where(t => !Result.Datas.Any(x => x.Id == t.Id)).ToList())
+            {
+                if (!Session.IsProcessing)
+                    break;
+
+                try
+                {
+                    i = 1;
+                    var user = JsonConvert.DeserializeObject<OlxUser>(await client.GetStringAsync(t.Url));
+
+                    i = 2;
+                    var ctx = new LeadContext { TargetLead = new Lead { Id = t.Id, ExtId = t.ExtId, Name = user.Data.name, Phone = user.Data.phone, Url = t.Url } };
+
+                    if (Session.Config.IsSaveOnlyHasPhone && string.IsNullOrEmpty(ctx.TargetLead.Phone))
+                        Session.JmlIgnored++;
+                    else
+                    {
+                        i = 3;
+                        var lead = Result.Datas.FirstOrDefault(ctx.MatchesExtIdOfLead);
+
+                        if (lead is null)
+                        {
+                            Result.Datas.Add(ctx.TargetLead);
+                            Session.JmlInsert++;
+                        }
+                        else
+                        {
+                            ctx.TargetLead.Adapt(lead);
+                            Session.JmlUpdate++;
+                        }
+
+                        Result.AdaPerubahan = true;
+                    }
+                }
+                catch (Exception err)
+                {
+                    AddLog(string.Format("{0}: {1}", i, err.Message), "Error", true);
+                }
+
+                AdvanceProgressBar();
+                await Task.Delay(random.Next(Session.Config.IntervalDetailMin, Session.Config.IntervalDetailMax + 1) * 1000);
+            }
+
+            StopScrape();
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Mapster;
 using Microsoft.Web.WebView2.WinForms;
 using Obsalin.Shared;
-using Obsalin.Shared.Models;
 using Newtonsoft.Json;
 using Sunny.UI;
 using Z.ExtensionMethods;
@@ -32,6 +31,8 @@ namespace Obsalin
 
                 i = 3;
                 await Browser.InitBrowser();
+                i = 4;
+                await RunAsync();
             }
             catch (Exception ex)
             {
@@ -39,7 +40,7 @@ namespace Obsalin
             }
         }
 
-        public async void BtnProses_Click(object sender, EventArgs e)
+        public async void StartProcess(object sender, EventArgs e)
         {
             var i = 0;
             try
@@ -62,12 +63,11 @@ namespace Obsalin
                 i = 4;
                 Session.LastProcess = "";
 
-                AddLog(Sunny.UI.BaseConfig<TranslationStrings>.Current.Starting, "雮雉雁雈", true);
-
                 FrmMenu.RegisterMe(Account, "饘");
 
                 Log.ClearData();
                 Result.ClearData();
+                AddLog(Sunny.UI.BaseConfig<TranslationStrings>.Current.Starting, "雮雉雁雈", true);
                 Session.Targets.Clear();
                 if (LimitResults.Text == "ﱀ")
                 {

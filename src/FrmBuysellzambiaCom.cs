@@ -1,9 +1,12 @@
 using AngleSharp.Html.Parser;
+using Newtonsoft.Json;
 using Obsalin.Shared.Tools;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using WebView2.DevTools.Dom;
@@ -16,7 +19,7 @@ namespace Obsalin
 	public partial class FrmBuysellzambiaCom : FrmWithCallBack
 	{
 		public Account Account;
-		public object FrmMenu;
+		public dynamic FrmMenu;
 
 		public int ToolId = 782;
 		public string ToolCode = "";
@@ -74,12 +77,34 @@ namespace Obsalin
 			
 			this.Account = account;
 			this.FrmMenu = frmMenu;
+			if (File.Exists(SessionFile))
+			{
+				Session = JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(SessionFile));
+				IsLastSessionNotCompleted = Session.IsProcessing;
+			}
+			else
+				Session = new AppSession(ToolCode, ToolName, new AppSettings());
+
+			Log = new AxLog();
+			Result = new AxScrape();
+			TabLogs.Controls.Add(Log);
+			TabResult.Controls.Add(Result);
+			Result.OpenUrl += OnResultOpenUrl;
+			TranslateForm();
+
+			timerSaveToDb.Elapsed += OnTimerSaveToDb;
+			timerSaveSetting.Elapsed += (source, e) => SaveSession();
 		}
+
+		/// <summary>
+		/// The account's session, kept between starts.
+		/// </summary>
+		private string SessionFile => Path.Combine(App.PathSessions, Account.Code + "_" + Account.Id + ".json");
 
 		private void BtnProses_Click(object sender, EventArgs e)
 		{
 			if (!Session.IsProcessing)
-				StartScrape();
+				StartProcess(sender, e);
 			else
 			{
 				StopScrape();
@@ -118,13 +143,16 @@ namespace Obsalin
 
 		private void BtnActions_Click(object sender, EventArgs e) => BtnActions.ShowContextMenuStrip(MnActions, 0, BtnActions.Height);
 
-		private async void BtnOtherOptions_Click(object sender, EventArgs e)
+		[AsyncStateMachine(typeof(SettingsDialogStateMachine))]
+		private void BtnOtherOptions_Click(object sender, EventArgs e)
 		{
-			await Task.Run(() =>
-			{
-				using FrmOtherOptions frmOtherOptions = new();
-				return frmOtherOptions.ShowDialog();
-			});
+			SettingsDialogStateMachine stateMachine = new SettingsDialogStateMachine();
+			stateMachine.Builder = AsyncVoidMethodBuilder.Create();
+			stateMachine.Owner = this;
+			stateMachine.sender = sender;
+			stateMachine.e = e;
+			stateMachine.State = -1;
+			stateMachine.Builder.Start(ref stateMachine);
 		}
 
 
@@ -202,6 +230,8 @@ namespace Obsalin
 			{
 				Driver = Browser.Driver;
 			});
+			if (Session.IsProcessing && Session.LastProcess == "")
+				new ScrapeRunner { Owner = this }.RunScrape();
 		}
 
 		private void OnDriverInitiated()
@@ -299,24 +329,63 @@ namespace Obsalin
 			await Task.Run(delegate
 			{
 				AxScrape Result = this.Result;
-				List<Dictionary<string, object>> list = Result.LstData;
-
-				Session.LstData = (from m in list
-								  select m.ToJson().ToJsonObject()).ToList();
-				Session.DateUpdate = DateTime.Now;
+				Session.SetData(Result.Datas, Log.Datas);
 			});
 			SaveToMyObsaLin();
 		}
 
 		public void SaveToMyObsaLin()
 		{
+			int i = 0;
+			try
+			{
+				i = 1;
+				var leads = Session.Results.Where(LambdaCache.Instance.LeadProgressMatches).ToList();
+				if (leads.Count > 0)
+				{
+					foreach (var listId in Session.ListIds)
+						ListStore.AddRows(listId, leads.Select(m => m.ToJson().ToJsonObject()));
+					leads.ForEach(m => m.Progres = 1);
+				}
+
+				i = 2;
+				Directory.CreateDirectory(App.PathSessions);
+				File.WriteAllText(SessionFile, JsonConvert.SerializeObject(Session));
+			}
+			catch (Exception ex)
+			{
+				AddLog(string.Format("{0}: {1}", i, ex.Message), "Error", true);
+			}
 		}
 
-		public Task SetDataList(bool CallFromRefresh = false) => Task.CompletedTask;
+		public async Task SetDataList(bool CallFromRefresh = false)
+		{
+			int i = 0;
+			try
+			{
+				i = 1;
+				var keys = CallFromRefresh
+					? SaveToList.Nodes.Descendants().Where(LambdaCache.Instance.IsNodeChecked).Select(LambdaCache.Instance.GetNodeName).ToList()
+					: new List<string>();
+
+				i = 2;
+				var rs = await ListStore.GetLists();
+
+				i = 3;
+				SaveToList.Nodes.Clear();
+				foreach (var list in rs.Data)
+					SaveToList.Nodes.Add(new TreeNode(list.Name) { Name = list.Id, Tag = list.Id, Checked = keys.Contains(list.Id) });
+			}
+			catch (Exception ex)
+			{
+				AddLog(string.Format("{0}: {1}", i, ex.Message), "Error", true);
+			}
+		}
 
 		public void Start()
 		{
 			LastUpdateSession = DateTime.Now;
+			SetupBrowser();
 		}
 
 		public void Stop()

@@ -189,7 +189,7 @@ namespace Obsalin
                     string strNo = StringHelper.GetBetween(this.PhoneFormat.Text, "(", "+");
                     if (string.IsNullOrEmpty(this.FilterPhoneInitial.Text) == false)
                     {
-                        string[] CI = this.FilterPhoneInitial.Text.Split(new string[] { ", " }, StringSplitOptions.None);
+                        string[] CI = this.FilterPhoneInitial.Text.Split(new string[] { "," }, StringSplitOptions.None);
                         var CI2 = new List<string>();
                         var asdhBreak = CI;
                         for (int id = 0; id < asdhBreak.Length; id += 1)

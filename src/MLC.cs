@@ -1,0 +1,16 @@
+namespace Obsalin
+{
+	/// <summary>
+	/// The names of the site's categories, as the Category box lists them.
+	/// </summary>
+	public static class MLC
+	{
+		public const string Computer = "Computer";
+		public const string EquipmentTools = "Equipment & Tools";
+		public const string Vehicle = "Vehicles";
+		public const string Movers = "Movers";
+		public const string const_1314 = "Others";
+		public const string RealEstate = "Real Estate";
+		public const string const_Results = "Services";
+	}
+}
