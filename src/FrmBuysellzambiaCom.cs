@@ -340,7 +340,7 @@ namespace Obsalin
 			try
 			{
 				i = 1;
-				var leads = Session.Results.Where(LambdaCache.Instance.LeadProgressMatches).ToList();
+				var leads = Result.Datas.Where(LambdaCache.Instance.LeadProgressMatches).ToList();
 				if (leads.Count > 0)
 				{
 					foreach (var listId in Session.ListIds)

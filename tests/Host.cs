@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -8,7 +9,10 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Newtonsoft.Json;
 using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Obsalin.Tests
 {
@@ -41,6 +45,20 @@ namespace Obsalin.Tests
 		}
 
 		public void Dispose() => Plugin?.PluginForm().Dispose();
+
+		/// <summary>Keeps a session of a run that did not finish: its targets are sellers n, and its results go to a list.</summary>
+		protected List Unfinished(int interval, params string[] sellers)
+		{
+			var list = ListStore.AddList("Leads");
+			var session = new AppSession("", "", new AppSettings { IntervalDetailMin = interval, IntervalDetailMax = interval, IsSaveOnlyHasPhone = true })
+			{ IsProcessing = true, LastProcess = "Links", ListIds = { list.Id } };
+			foreach (var n in sellers)
+				session.Targets.Add(new LeadTarget(n, "Seller " + n, Site + "u/" + n, "", ""));
+			File.WriteAllText(App.PathSessions + "T_1.json", JsonConvert.SerializeObject(session));
+			return list;
+		}
+
+		protected static List<Dictionary<string, object>> Rows(List list) => ListStore.GetLists().Result.Data.Single(l => l.Id == list.Id).Rows;
 
 		protected T Get<T>(string name, object owner = null) =>
 			(T)(owner ?? Form).GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner ?? Form);
