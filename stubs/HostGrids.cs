@@ -17,7 +17,7 @@ namespace Obsalin
 			Dock = DockStyle.Fill;
 			ReadOnly = true;
 			AllowUserToAddRows = false;
-			AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells;
+			AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 		}
 
 		/// <summary>Set to true when Datas changed: the grid redraws from it.</summary>
