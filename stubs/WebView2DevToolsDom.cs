@@ -12,9 +12,6 @@ namespace WebView2.DevTools.Dom
 
 		public WebView2DevToolsContext(Microsoft.Web.WebView2.WinForms.WebView2 view) => View = view;
 
-		public Task<HtmlElement> QuerySelectorAsync(string selector) =>
-			Task.FromResult(HtmlElement.Of(View.Document?.QuerySelector(selector)));
-
 		public Task<HtmlElement[]> QuerySelectorAllAsync(string selector) =>
 			Task.FromResult((View.Document?.QuerySelectorAll(selector).ToArray() ?? new IElement[0]).Select(HtmlElement.Of).ToArray());
 
