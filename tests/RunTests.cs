@@ -43,13 +43,13 @@ namespace Obsalin.Tests
 			Load();
 			Get<TreeView>("SaveToList").Nodes[0].Checked = true;
 			Start.PerformClick();
-			Assert.False(Get<ComboBox>("Category").Enabled);
 			Assert.True(Logged(TranslationStrings.Current.Starting));
 			Assert.Contains(Menu.Calls, c => c.StartsWith("RegisterMe("));
 			Pump(() => !Session.IsProcessing);
 			Assert.True(Get<ComboBox>("Category").Enabled);
 			Assert.Equal("Start", Start.Text);
-			Pump(() => !JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(App.PathSessions + "T_1.json")).IsProcessing);
+			var file = App.PathSessions + "T_1.json";
+			Pump(() => File.Exists(file) && !JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(file)).IsProcessing);
 		}
 
 		[Fact]
@@ -70,12 +70,13 @@ namespace Obsalin.Tests
 		[Fact]
 		public void Stop_ends_a_run_that_saves_its_results_as_it_goes()
 		{
-			var list = Unfinished(5, "1", "3");
+			var list = Unfinished(10, "1", "3");
 			Load();
 			Get<Button>("BtnContinue").Visible = true;
 			Get<Button>("BtnContinue").PerformClick();
 			Pump(() => Rows(list).Count == 1);
 			Assert.True(Session.IsProcessing);
+			Assert.False(Get<ComboBox>("Category").Enabled);
 			Assert.Equal("Stop", Start.Text);
 			Start.PerformClick();
 			Assert.True(Logged(TranslationStrings.Current.StopByUser));
