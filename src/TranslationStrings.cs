@@ -32,7 +32,7 @@ namespace Obsalin
 		public string GetDetail { get; set; } = "Get detail";
 		public string NextPage { get; set; } = "Next page";
 		public string Seconds { get; set; } = "seconds";
-		public string FilterBlockedUrls { get; set; } = "Blocked URLs, one a line, each ending with a comma";
+		public string FilterBlockedUrls { get; set; } = "Blocked URLs, one a line, each but the last ending with a comma";
 		public string ResetDefault { get; set; } = "Reset default";
 		public string PhoneInitial { get; set; } = "Phone initials, separated by commas";
 

@@ -34,7 +34,7 @@ namespace Obsalin
 		{
 			Cfg = cfg;
 			WebView = new Microsoft.Web.WebView2.WinForms.WebView2(cfg.SessionFolder) { Dock = DockStyle.Fill };
-			WebView.Blocked += uri => ResponseFiltered?.Invoke(this, new ObsalinEventArgs());
+			WebView.Blocked += () => ResponseFiltered?.Invoke(this, new ObsalinEventArgs());
 		}
 
 		public ObsalinBrowserConfig Cfg { get; }

@@ -79,8 +79,8 @@ namespace Obsalin
 
 		public List<Dictionary<string, object>> LstData => Datas.Select(d => d.ToJson().ToJsonObject()).ToList();
 
-		/// <summary>Writes the rows to the CSV file of that name in the exports folder; gives its path.</summary>
-		public string ExportData(string name)
+		/// <summary>Writes the rows to the CSV file of that name in the exports folder.</summary>
+		public void ExportData(string name)
 		{
 			var folder = Path.Combine(App.PathSessions, "Exports");
 			Directory.CreateDirectory(folder);
@@ -89,7 +89,6 @@ namespace Obsalin
 			Func<object, string> csv = v => "\"" + Convert.ToString(v).Replace("\"", "\"\"") + "\"";
 			File.WriteAllLines(path, new[] { string.Join(",", props.Select(p => csv(p.Name))) }
 				.Concat(Datas.Select(d => string.Join(",", props.Select(p => csv(p.GetValue(d)))))));
-			return path;
 		}
 	}
 }

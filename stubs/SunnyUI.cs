@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Sunny.UI
 {
-	public enum UIStyle { Blue, Orange, Red }
+	public enum UIStyle { Orange }
 
 	public class UIButton : Button { }
 	public class UISymbolButton : Button { }
@@ -34,7 +34,7 @@ namespace Sunny.UI
 
 	public class UIForm : Form
 	{
-		public bool ShowAskDialog(string title, string message, UIStyle style = UIStyle.Blue, bool showMask = false) =>
+		public bool ShowAskDialog(string title, string message, UIStyle style, bool showMask) =>
 			MessageBox.Show(message, title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
 
 		public void ShowWarningDialog(string message) =>

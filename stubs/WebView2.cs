@@ -66,7 +66,7 @@ namespace Microsoft.Web.WebView2.WinForms
 		/// <summary>The load under way: true when the page came in, false when it was blocked or failed.</summary>
 		public Task<bool> Loading { get; private set; } = Task.FromResult(false);
 
-		public event Action<Uri> Blocked;
+		public event Action Blocked;
 
 		public Uri Source
 		{
@@ -78,7 +78,7 @@ namespace Microsoft.Web.WebView2.WinForms
 		{
 			if (CoreWebView2.Filters.Any(f => f.IsMatch(uri.AbsoluteUri)))
 			{
-				Blocked?.Invoke(uri);
+				Blocked?.Invoke();
 				return false;
 			}
 			try
