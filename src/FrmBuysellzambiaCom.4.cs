@@ -37,7 +37,7 @@ namespace Obsalin
                         if (Owner.IsLastSessionNotCompleted)
                         {
                             Owner.IsLastSessionNotCompleted = false;
-                            AskResult = Owner.ShowAskDialog(Module1.SERT("", 1446690089), BaseConfig<TranslationStrings>.Current.SessionNotCompleted.Replace(Module1.SERT("", 1805479552), Owner.ToolName), UIStyle.Orange, true);
+                            AskResult = Owner.ShowAskDialog(Module1.SERT("", 1446690089), BaseConfig<TranslationStrings>.Current.SessionNotCompleted, UIStyle.Orange, true);
                             int awaitState;
                             if (AskResult)
                             {

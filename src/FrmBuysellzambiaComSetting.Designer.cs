@@ -41,7 +41,7 @@ namespace Obsalin
             this.LblSecond3 = new UILabel { Location = new Point(275, 375), Size = new Size(80, 23) };
             this.BtnReset = new UISymbolButton { Location = new Point(20, 410), Size = new Size(140, 30) };
             this.LblFilterUrls = new UILabel { Dock = DockStyle.Top, Height = 26 };
-            this.FilterUrls = new UITextBox { Dock = DockStyle.Fill, Multiline = true, ScrollBars = ScrollBars.Vertical };
+            this.FilterUrls = new UITextBox { Dock = DockStyle.Fill, Multiline = true, AcceptsReturn = true, ScrollBars = ScrollBars.Vertical };
 
             this.PhoneFormat.Items.AddRange(new object[] { "0971234567 (0+)", "260971234567 (260+)" });
             this.TabOptions.Controls.AddRange(new Control[] {

@@ -17,7 +17,7 @@ namespace Obsalin
 			Dock = DockStyle.Fill;
 			ReadOnly = true;
 			AllowUserToAddRows = false;
-			AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+			AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
 		}
 
 		/// <summary>Set to true when Datas changed: the grid redraws from it.</summary>

@@ -33,7 +33,7 @@ namespace Obsalin.Tests
 
 		protected FrmBuysellzambiaCom Form => Plugin.FrmPlugin;
 
-		/// <summary>Loads and shows the plug-in, and waits for it to be ready to start.</summary>
+		/// <summary>Loads and shows the plug-in, and waits for it to be ready to start (a kept run's question answered).</summary>
 		protected void Load()
 		{
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
@@ -41,7 +41,7 @@ namespace Obsalin.Tests
 			Form.UrlUtama = Site;
 			Plugin.Start();
 			Plugin.PluginForm().Show();
-			Pump(() => Logged(TranslationStrings.Current.ReadyToStart));
+			Pump(() => Get<Button>("BtnProses").Enabled);
 		}
 
 		public void Dispose() => Plugin?.PluginForm().Dispose();

@@ -15,7 +15,7 @@ namespace Obsalin.Tests
 		{
 			var list = ListStore.AddList("Leads");
 			Load();
-			Assert.True(Start.Enabled);
+			Assert.True(Start.Enabled && Logged(TranslationStrings.Current.ReadyToStart));
 			Assert.Equal("Start", Start.Text);
 			var node = Get<TreeView>("SaveToList").Nodes.Cast<TreeNode>().Single();
 			Assert.Equal(("Leads", list.Id, list.Id), (node.Text, node.Name, node.Tag));
@@ -56,8 +56,9 @@ namespace Obsalin.Tests
 		public void Continue_gets_the_details_of_the_kept_targets_into_the_results_and_the_list()
 		{
 			var list = Unfinished(0, "1", "2");
+			WhenDialog(d => d.DialogResult = DialogResult.Yes);
 			Load();
-			Get<Button>("BtnContinue").Visible = true;
+			Assert.True(Get<Button>("BtnContinue").Visible);
 			Get<Button>("BtnContinue").PerformClick();
 			Pump(() => !Session.IsProcessing);
 			var lead = Get<AxScrape>("Result").Datas.Single();
@@ -68,11 +69,27 @@ namespace Obsalin.Tests
 		}
 
 		[Fact]
+		public void No_to_the_kept_run_starts_afresh()
+		{
+			Unfinished(0, "1");
+			WhenDialog(d => d.DialogResult = DialogResult.No);
+			Load();
+			Assert.False(Get<Button>("BtnContinue").Visible);
+			Assert.Empty(Session.Targets);
+			Assert.False(Session.IsProcessing);
+			var warned = false;
+			WhenDialog(d => { warned = true; d.Close(); });
+			Start.PerformClick();
+			Pump(() => warned);
+			Assert.False(Logged(TranslationStrings.Current.StopByUser));
+		}
+
+		[Fact]
 		public void Stop_ends_a_run_that_saves_its_results_as_it_goes()
 		{
 			var list = Unfinished(10, "1", "3");
+			WhenDialog(d => d.DialogResult = DialogResult.Yes);
 			Load();
-			Get<Button>("BtnContinue").Visible = true;
 			Get<Button>("BtnContinue").PerformClick();
 			Pump(() => Rows(list).Count == 1);
 			Assert.True(Session.IsProcessing);
