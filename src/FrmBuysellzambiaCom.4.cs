@@ -446,6 +446,7 @@ namespace Obsalin
                 {
                     State = -2;
                     PreviousFilterUrls = null;
+                    SettingForm?.Dispose();
                     SettingForm = null;
                     Builder.SetException(exception);
                     return;

@@ -103,7 +103,7 @@ namespace Obsalin
                     }
                 }
 
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception err)
             {

@@ -104,7 +104,7 @@ namespace Obsalin
 
                 timerSaveSetting.Enabled = true;
                 timerSaveToDb.Enabled = true;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
                 SaveSession(false);
                 i = 6;
                 await Browser.InitDriver("");
@@ -112,6 +112,7 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(string.Format("{0}: {1}", i, ex.Message), "鐋鐼鐼鐡鐼", true);
+                ApplyRunningState();
             }
         }
     }

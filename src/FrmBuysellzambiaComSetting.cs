@@ -118,11 +118,13 @@ namespace Obsalin
                 Session.Config.IntervalDetailMin = Convert.ToInt32(this.IntervalDetailMin.Text);
                 Session.Config.IntervalDetailMax = Convert.ToInt32(this.IntervalDetailMax.Text);
                 Session.Config.FilterUrls = this.FilterUrls.Text;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception ex)
             {
                 App.Debug($"EV_{id} " + ex.Message, "FrmInstagramPostSetting");
+                this.DialogResult = DialogResult.None;
+                this.ShowWarningDialog(ex.Message);
             }
         }
 
@@ -165,7 +167,7 @@ namespace Obsalin
             LblOptions.Text = l.Options;
             IsSaveOnlyHasPhone.Text = l.IsSaveOnlyHasPhone;
             LblInterval.Text = l.Interval;
-            LblIntervalList.Text = l.GetDetail;
+            LblIntervalList.Text = l.GetList;
             LblIntervalNextPage.Text = l.NextPage;
             LblIntervalDetail.Text = l.GetDetail;
             LblSecond1.Text = l.Seconds;

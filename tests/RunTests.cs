@@ -37,11 +37,15 @@ namespace Obsalin.Tests
 		}
 
 		[Fact]
-		public void Run_reads_the_listing_page_and_ends()
+		public void Run_reads_the_listing_page_and_ends_and_a_failed_start_can_be_tried_again()
 		{
 			ListStore.AddList("Leads");
 			Load();
 			Get<TreeView>("SaveToList").Nodes[0].Checked = true;
+			Get<TextBox>("LimitResults").Text = "ten";
+			Start.PerformClick();
+			Assert.True(Start.Enabled && Get<ComboBox>("Category").Enabled && Logged("3: "));
+			Get<TextBox>("LimitResults").Text = "10";
 			Start.PerformClick();
 			Assert.True(Logged(TranslationStrings.Current.Starting));
 			Assert.Contains(Menu.Calls, c => c.StartsWith("RegisterMe("));
