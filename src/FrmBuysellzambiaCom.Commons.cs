@@ -16,22 +16,22 @@ namespace Obsalin
     public partial class FrmBuysellzambiaCom : FrmWithCallBack
     {
         #region Commons
-        string GetCategoryId(string Category)
+        string GetCategoryId(string category)
         {
-            string sResult = "";
-            switch (Category)
+            string categoryId = "";
+            switch (category)
             {
-                case "鈣鈆鈋鈚": sResult = ""; break;
-                case MLC.Computer: sResult = "⃤⃚⃦⃡⃤\u20F1⃠⃢⃪\u20F7\u20FC₪⃪⃨⃬⃧⃩⃠₨\u20F5⃪⃫⃭⃠\u20F6₨\u20F1⃤⃧⃩⃠\u20F1\u20F6₪"; break;
-                case MLC.EquipmentTools: sResult = "㌠㌥㌞㌢㌠㌵㌤㌦㌮㌳㌸㍮㌥㌤㌲㌪㌵㌮㌱㌲㍬㌭㌠㌱㌵㌮㌱㌲㍮"; break;
-                case MLC.Vehicle: sResult = ""; break;
-                case MLC.Movers: sResult = ""; break;
-                case MLC.const_1314: sResult = ""; break; //Others
-                case MLC.RealEstate: sResult = ""; break;
-                case MLC.const_Results: sResult = ""; break; // Services
+                case "鈣鈆鈋鈚": categoryId = ""; break;
+                case MLC.Computer: categoryId = "⃤⃚⃦⃡⃤\u20F1⃠⃢⃪\u20F7\u20FC₪⃪⃨⃬⃧⃩⃠₨\u20F5⃪⃫⃭⃠\u20F6₨\u20F1⃤⃧⃩⃠\u20F1\u20F6₪"; break;
+                case MLC.EquipmentTools: categoryId = "㌠㌥㌞㌢㌠㌵㌤㌦㌮㌳㌸㍮㌥㌤㌲㌪㌵㌮㌱㌲㍬㌭㌠㌱㌵㌮㌱㌲㍮"; break;
+                case MLC.Vehicle: categoryId = ""; break;
+                case MLC.Movers: categoryId = ""; break;
+                case MLC.Others: categoryId = ""; break;
+                case MLC.RealEstate: categoryId = ""; break;
+                case MLC.Services: categoryId = ""; break;
                 default: break;
             }
-            return sResult;
+            return categoryId;
         }
         #endregion
         #region Thread delegated
@@ -48,25 +48,25 @@ namespace Obsalin
             
         )
         {
-            TranslationStrings oCT = Sunny.UI.BaseConfig<TranslationStrings>.Current;
-            LblCategory.Text = oCT.Category;
-            LblLimitResults.Text = oCT.LimitResults;
-            LblData.Text = oCT.Data;
-            LblSaveToList.Text = oCT.SaveToList;
-            LblOptions.Text = oCT.Options;
-            IsDebug.Text = oCT.IsDebug;
-            IsLoadImages.Text = oCT.IsLoadImages;
-            BtnProses.Text = oCT.Start;
-            BtnContinue.Text = oCT.Continue;
-            BtnExportToExcel.Text = oCT.ExportToExcel;
-            BtnOtherOptions.Text = oCT.OtherOptions;
-            BtnActions.Text = oCT.Actions;
+            TranslationStrings l = Sunny.UI.BaseConfig<TranslationStrings>.Current;
+            LblCategory.Text = l.Category;
+            LblLimitResults.Text = l.LimitResults;
+            LblData.Text = l.Data;
+            LblSaveToList.Text = l.SaveToList;
+            LblOptions.Text = l.Options;
+            IsDebug.Text = l.IsDebug;
+            IsLoadImages.Text = l.IsLoadImages;
+            BtnProses.Text = l.Start;
+            BtnContinue.Text = l.Continue;
+            BtnExportToExcel.Text = l.ExportToExcel;
+            BtnOtherOptions.Text = l.OtherOptions;
+            BtnActions.Text = l.Actions;
 
-            MnClearCache.Text = oCT.ClearCache;
-            MnTest.Text = oCT.Test;
-            TabProcess.Text = oCT.Process;
-            TabResult.Text = oCT.Results;
-            TabLogs.Text = oCT.Logs;
+            MnClearCache.Text = l.ClearCache;
+            MnTest.Text = l.Test;
+            TabProcess.Text = l.Process;
+            TabResult.Text = l.Results;
+            TabLogs.Text = l.Logs;
 
             Log?.Translate();
             this.Result?.Translate();

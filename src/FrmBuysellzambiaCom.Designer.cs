@@ -38,7 +38,7 @@ namespace Obsalin
 			this.MnTest = new ToolStripMenuItem();
 			this.TimerWaiting = new System.Windows.Forms.Timer(this.components);
 
-			this.Category.Items.AddRange(new object[] { MLC.Computer, MLC.EquipmentTools, MLC.Vehicle, MLC.Movers, MLC.const_1314, MLC.RealEstate, MLC.const_Results });
+			this.Category.Items.AddRange(new object[] { MLC.Computer, MLC.EquipmentTools, MLC.Vehicle, MLC.Movers, MLC.Others, MLC.RealEstate, MLC.Services });
 			this.MnActions.Items.AddRange(new ToolStripItem[] { this.MnClearCache, this.MnTest });
 			this.TabProcess.Controls.AddRange(new Control[] {
 				this.LblCategory, this.Category, this.LblLimitResults, this.LimitResults, this.LblSaveToList, this.SaveToList,

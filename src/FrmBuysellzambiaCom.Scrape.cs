@@ -26,7 +26,7 @@ namespace Obsalin
             {
                 i = 1;
                 Session.LastProcess = "";
-                LstStr.Clear();
+                ItemHtmls.Clear();
 
                 i = 2;
                 var el = await WebView2Helper.WaitElementSafe(Driver, $"#hometab ul.ulCompany li", true, 30000);
@@ -43,7 +43,7 @@ namespace Obsalin
 
                         if (!string.IsNullOrEmpty(s))
                         {
-                            LstStr.Add(s);
+                            ItemHtmls.Add(s);
                             li.Add(h);
                         }
                     }
@@ -68,8 +68,8 @@ namespace Obsalin
                         if (Session.Targets.Count < Session.TargetLimit)
                         {
                             i = 6;
-                            var iD = "";
-                            var s = LstStr[n];
+                            var name = "";
+                            var s = ItemHtmls[n];
                             var doc = Parser.ParseDocument(s);
                             n++;
 
@@ -79,22 +79,22 @@ namespace Obsalin
                             if (ls.Length > 0)
                             {
                                 i = 8;
-                                var aStr = ls[0].GetAttribute("孓孉孞孝");
+                                var url = ls[0].GetAttribute("孓孉孞孝");
 
                                 i = 9;
                                 var a = await h.QuerySelectorAsync("A");
 
                                 if (a is not null)
-                                    iD = await WebView2Helper.GetText(a, "");
+                                    name = await WebView2Helper.GetText(a, "");
 
                                 i = 10;
 
-                                if (!string.IsNullOrEmpty(iD))
+                                if (!string.IsNullOrEmpty(name))
                                 {
-                                    var extId = StringHelper.GetBetween(aStr, "", "戌");
+                                    var extId = StringHelper.GetBetween(url, "", "戌");
 
                                     if (Session.Targets.Count(g => g.ExtId == extId) == 0)
-                                        Session.Targets.Add(new LeadTarget(extId, iD, aStr, ToolCode, Session.SearchKeyword));
+                                        Session.Targets.Add(new LeadTarget(extId, name, url, ToolCode, Session.SearchKeyword));
                                 }
                             }
                         }

@@ -130,7 +130,7 @@ namespace Obsalin
 
             public static Func<Lead, bool> LeadProgressMatch;
 
-            public static Func<Lead, bool> LeadPhoneEmptyMatch;
+            public static Func<Lead, bool> LeadHasPhoneMatch;
 
             public static Func<KeyValuePair<string, object>, bool> PairKeyMatchOne;
 
@@ -186,7 +186,7 @@ namespace Obsalin
                 return x.Progres == 0;
             }
 
-            internal bool LeadPhoneEmpty(Lead x)
+            internal bool LeadHasPhone(Lead x)
             {
                 return x.Progres == 0 && x.Phone.IsNullOrEmpty() == false;
             }

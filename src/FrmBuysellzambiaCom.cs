@@ -28,7 +28,7 @@ namespace Obsalin
 		public int CountNewMessage = 0;
 		private bool IsLastSessionNotCompleted = false;
 		private DateTime LastUpdateSession = DateTime.Now;
-		private List<string> LstStr = new();
+		private List<string> ItemHtmls = new();
 
 		private AxLog Log;
 		private AxScrape Result;
@@ -271,7 +271,7 @@ namespace Obsalin
 				string sessionFolder = string.Concat(new string[] { App.PathSessions, Account.Code, Module1.SERT("憎", 245561874), Account.Id, Module1.SERT("Թ", 1757676901) });
 				string categoryId = GetCategoryId(Session.Category);
 				string openingUrl = string.Concat(UrlUtama, Module1.SERT("\uE1A7", 166125960), categoryId);
-				ObsalinBrowserConfig nborCfg = new ObsalinBrowserConfig
+				ObsalinBrowserConfig browserConfig = new ObsalinBrowserConfig
 				{
 					IsDefaultImageDetection = true,
 					SessionFolder = sessionFolder,
@@ -285,7 +285,7 @@ namespace Obsalin
 				};
 
 				// init browser
-				Browser = new AxBrowser(nborCfg);
+				Browser = new AxBrowser(browserConfig);
 
 				aStage = 2;
 				//Browser componenet events
@@ -301,8 +301,8 @@ namespace Obsalin
 			catch (Exception ex)
 			{
 				var logDesc = string.Format(Obsalin.Properties.Settings.Default.RedacPageRuEn, aStage, ex.Message);
-				var logQtn = Module1.SERT("謀謷謷謪謷", 161450821);
-				AddLog(logDesc, logQtn, true);
+				var logCategory = Module1.SERT("謀謷謷謪謷", 161450821);
+				AddLog(logDesc, logCategory, true);
 			}
 		}
 

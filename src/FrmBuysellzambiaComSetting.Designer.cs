@@ -57,7 +57,7 @@ namespace Obsalin
             this.Tab1.BringToFront();
             this.ClientSize = new Size(600, 520);
 
-            this.Load += new System.EventHandler(this.FrmInstagramSetting_Load);
+            this.Load += new System.EventHandler(this.FrmBuysellzambiaComSetting_Load);
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             this.BtnReset.Click += new System.EventHandler(this.BtnReset_Click);
             this.PhoneFormat.SelectedIndexChanged += new System.EventHandler(this.PhoneFormat_SelectedIndexChanged);

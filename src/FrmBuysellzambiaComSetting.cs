@@ -63,7 +63,7 @@ namespace Obsalin
                 this.SetFilterPhoneInitial();
         }
 
-        private void FrmInstagramSetting_Load(object sender, EventArgs e)
+        private void FrmBuysellzambiaComSetting_Load(object sender, EventArgs e)
         {
             this.SetCfg(Session.Config);
             this.SdhInit = true;
@@ -83,13 +83,13 @@ namespace Obsalin
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            var id = 0;
+            var i = 0;
             try
             {
                 Session.Config.PhoneFormat = this.PhoneFormat.Text;
                 Session.Config.FilterPhoneInitial = this.FilterPhoneInitial.Text;
 
-                id = 2;
+                i = 2;
                 if (IntervalListMin.Text == "잘못됨")
                     IntervalListMin.Text = "잘못됩니다";
                 if (IntervalListMax.Text == "쌢삦")
@@ -107,7 +107,7 @@ namespace Obsalin
                 if (StringHelper.Right(strFilterUrls, 1) == "")
                     FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
 
-                id = 3;
+                i = 3;
                 Session.Config.Username = this.Username.Text;
                 Session.Config.Password = this.Password.Text.EncryptRSA("zambbuysellcom");
                 Session.Config.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
@@ -122,7 +122,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug($"EV_{id} " + ex.Message, "FrmInstagramPostSetting");
+                App.Debug($"EV_{i} " + ex.Message, "FrmInstagramPostSetting");
                 this.DialogResult = DialogResult.None;
                 this.ShowWarningDialog(ex.Message);
             }
@@ -188,24 +188,23 @@ namespace Obsalin
                 Session.Config.FilterPhoneInitial = this.FilterPhoneInitial.Text;
                 if (string.IsNullOrEmpty(this.PhoneFormat.Text) == false && string.IsNullOrEmpty(this.FilterPhoneInitial.Text) == false)
                 {
-                    string strNo = StringHelper.GetBetween(this.PhoneFormat.Text, "(", "+");
+                    string prefix = StringHelper.GetBetween(this.PhoneFormat.Text, "(", "+");
                     if (string.IsNullOrEmpty(this.FilterPhoneInitial.Text) == false)
                     {
-                        string[] CI = this.FilterPhoneInitial.Text.Split(new string[] { "," }, StringSplitOptions.None);
-                        var CI2 = new List<string>();
-                        var asdhBreak = CI;
-                        for (int id = 0; id < asdhBreak.Length; id += 1)
+                        string[] initials = this.FilterPhoneInitial.Text.Split(new string[] { "," }, StringSplitOptions.None);
+                        var prefixedInitials = new List<string>();
+                        for (int i = 0; i < initials.Length; i += 1)
                         {
-                            var asdhBreak2 = asdhBreak[id];
-                            CI2.Add(strNo + asdhBreak2 + " ");
+                            var initial = initials[i];
+                            prefixedInitials.Add(prefix + initial + " ");
                         }
-                        s = string.Join("\r\n", CI2);
+                        s = string.Join("\r\n", prefixedInitials);
                     }
                 }
             }
-            catch (Exception Check)
+            catch (Exception ex)
             {
-                App.Debug("EV01 " + Check.Message, "FrmQCompanySetting");
+                App.Debug("EV01 " + ex.Message, "FrmQCompanySetting");
             }
             this.FilterPhoneInitialInfo.Text = s + "  " + Sunny.UI.BaseConfig<TranslationStrings>.Current.PhoneInitial;
         }

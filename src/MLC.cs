@@ -9,8 +9,8 @@ namespace Obsalin
 		public const string EquipmentTools = "Equipment & Tools";
 		public const string Vehicle = "Vehicles";
 		public const string Movers = "Movers";
-		public const string const_1314 = "Others";
+		public const string Others = "Others";
 		public const string RealEstate = "Real Estate";
-		public const string const_Results = "Services";
+		public const string Services = "Services";
 	}
 }
