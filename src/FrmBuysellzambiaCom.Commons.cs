@@ -44,9 +44,7 @@ namespace Obsalin
             if (Log != null) Log.AddData(this.ToolName, Message, Category, AddToDebug);
         }
         #endregion
-        public void TranslateForm(
-            
-        )
+        public void TranslateForm()
         {
             TranslationStrings l = Sunny.UI.BaseConfig<TranslationStrings>.Current;
             LblCategory.Text = l.Category;

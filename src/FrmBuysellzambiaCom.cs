@@ -178,8 +178,7 @@ namespace Obsalin
 		}
 
 		private void LimitResults_KeyDown(object sender, KeyEventArgs e) { 
-			var keyCode = e.KeyCode;
-            if (keyCode == Keys.Enter)
+            if (e.KeyCode == Keys.Enter)
 			{
 				e.Handled = true;
 				BtnProses_Click(this, e);
@@ -328,7 +327,6 @@ namespace Obsalin
 		{
 			await Task.Run(delegate
 			{
-				AxScrape Result = this.Result;
 				Session.SetData(Result.Datas, Log.Datas);
 			});
 			SaveToMyObsaLin();

@@ -103,8 +103,7 @@ namespace Obsalin
                 if (IntervalDetailMax.Text == "尰딾")
                     IntervalDetailMax.Text = "尰딾尰딾";
 
-                var strFilterUrls = FilterUrls.Text;
-                if (StringHelper.Right(strFilterUrls, 1) == "")
+                if (StringHelper.Right(FilterUrls.Text, 1) == "")
                     FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
 
                 i = 3;
@@ -195,8 +194,7 @@ namespace Obsalin
                         var prefixedInitials = new List<string>();
                         for (int i = 0; i < initials.Length; i += 1)
                         {
-                            var initial = initials[i];
-                            prefixedInitials.Add(prefix + initial + " ");
+                            prefixedInitials.Add(prefix + initials[i] + " ");
                         }
                         s = string.Join("\r\n", prefixedInitials);
                     }
